@@ -81,7 +81,7 @@ public class MapManager : MonoBehaviour
             for (int i = 0; i < 5; i++)
             {
                 index1 = Random.Range(1, 6);
-                GameObject ob1 = PoolManager.instance.GetObject(1);
+                GameObject ob1 = PoolManager.instance.GetObject(index1);
                 ob1.transform.position = new Vector3(sceneValue * 15 + i * 3, -5f, 0);
                 ob1.SetActive(true);
                 laterMap.Add(ob1);

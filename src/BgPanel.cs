@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BgPanel : MonoBehaviour
+{
+    //星星动画
+    public void PlayXX()
+    {
+        GetComponent<Animation>().Play();
+    }
+}
