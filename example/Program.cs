@@ -29,8 +29,7 @@ void Pickups()
 {
     for (int i = 0; i < 20; i++)
     {
-        GameObject pickup = new GameObject("energy");
-        if (i % 2 == 0) pickup.AddComponent<EnergyPickupOne>(); else pickup.AddComponent<EnergyPickupTwo>();
+        GameObject pickup = Scene.Pickup(i % 2 == 0);
         Scene.Touch(pickup, player);
         Panel($"{pickup.GetComponent<MonoBehaviour>().GetType().Name} {(pickup.activeSelf ? "left" : "taken")}");
         Frame(0.25f);

@@ -56,6 +56,14 @@ public static class Scene
         return Engine.Prefab(meteor);
     }
 
+    // An energy pickup, of the first kind or the second.
+    public static GameObject Pickup(bool one)
+    {
+        GameObject go = new GameObject("energy");
+        if (one) go.AddComponent<EnergyPickupOne>(); else go.AddComponent<EnergyPickupTwo>();
+        return go;
+    }
+
     // What Unity's physics does when two objects meet: each side's OnTriggerEnter2D.
     public static void Touch(GameObject a, GameObject b)
     {

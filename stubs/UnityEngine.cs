@@ -21,11 +21,10 @@ namespace UnityEngine
             return go;
         }
 
-        public static void Destroy(Object obj, float t = 0)
+        public static void Destroy(GameObject obj, float t = 0)
         {
             if (t > 0) Engine.doomed.Add((obj, Time.time + t));
-            else if (obj is GameObject go) Engine.Remove(go);
-            else obj.destroyed = true;
+            else Engine.Remove(obj);
         }
     }
 
@@ -93,7 +92,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static List<GameObject> live = new List<GameObject>();
-        internal static List<(Object obj, float time)> doomed = new List<(Object, float)>();
+        internal static List<(GameObject obj, float time)> doomed = new List<(GameObject, float)>();
 
         public static void Clear()
         {

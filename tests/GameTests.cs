@@ -28,8 +28,7 @@ public class GameTests
 
     GameObject Pickup(bool one, GameObject by)
     {
-        GameObject go = new GameObject("energy");
-        if (one) go.AddComponent<EnergyPickupOne>(); else go.AddComponent<EnergyPickupTwo>();
+        GameObject go = Scene.Pickup(one);
         Scene.Touch(go, by);
         return go;
     }
