@@ -16,9 +16,9 @@ public class LineManager : MonoBehaviour
         lineMaterial = Resources.Load("cs", typeof(Material)) as Material;
         CreateLine();
     }
-    private void FixedUpdate()
+    private void Update()
     {
-        if (GameManager.instance.energy > 0)
+        if (GameManager.instance.energy > 0 && Time.timeScale > 0)
         {
             if (Input.GetMouseButtonDown(0))
             {
@@ -61,7 +61,8 @@ public class LineManager : MonoBehaviour
                     //能量
                     if (Vector2.Distance(startPos, endPos) * 2 >= GameManager.instance.energy)
                     {
-                        GameManager.instance.energy -= Vector2.Distance(startPos, endPos) * 2;
+                        endPos = mousePos = Vector3.Lerp(startPos, endPos, GameManager.instance.energy / (Vector2.Distance(startPos, endPos) * 2));
+                        GameManager.instance.energy = 0;
                         UiManager.instance.gamePanel.transform.GetComponent<GamePanel>().UpdateInfo(GameManager.instance.score, GameManager.instance.energy);
                         line.SetPosition(1, mousePos);
                         addColliderToLine();

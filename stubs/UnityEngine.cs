@@ -154,7 +154,7 @@ namespace UnityEngine
             }
             if (Time.timeScale > 0) foreach (MonoBehaviour mb in scripts.Where(mb => mb)) mb.Call("FixedUpdate");
             foreach (MonoBehaviour mb in scripts.Where(mb => mb)) mb.Call("Update");
-            Time.time += Time.fixedDeltaTime * Time.timeScale;
+            Time.time += 0.02f * Time.timeScale;
             foreach (var d in doomed.Where(d => d.time <= Time.time).ToList())
             {
                 doomed.Remove(d);
@@ -168,12 +168,10 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float time;
-        public static float fixedDeltaTime = 0.02f;
     }
 
     public static class Input
     {
-        // Set by the host before a frame.
         public static Vector3 mousePosition;
         public static bool mouseHeld;
         internal static bool wasHeld;
@@ -232,6 +230,7 @@ namespace UnityEngine
         public static Vector3 zero => default;
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         public static float Distance(Vector3 a, Vector3 b) => (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }

@@ -85,7 +85,7 @@ public class GameTests
         Mouse(0, 0, false);
         Mouse(0, 0, true);
         Mouse(20, 0, true);
-        Assert.Equal((-10, -10f / 30), (game.energy, bar.fillAmount));
+        Assert.Equal((0, 0f, new Vector3(15, 0, 1)), (game.energy, bar.fillAmount, line.GetPosition(1)));
     }
 
     [Theory]
