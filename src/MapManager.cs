@@ -28,10 +28,8 @@ public class MapManager : MonoBehaviour
     //创建地面
     void CreateMap()
     {
-        bool isCanCreate = true;
-        if (currentMap.Count == 0 && isCanCreate)
+        if (currentMap.Count == 0)
         {
-            isCanCreate = false;
             int index1;
             for (int i = 0; i < 5; i++)
             {
@@ -42,9 +40,8 @@ public class MapManager : MonoBehaviour
                 currentMap.Add(ob1);
             }
         }
-        else if (nextMap.Count == 0 && isCanCreate)
+        else if (nextMap.Count == 0)
         {
-            isCanCreate = false;
             int index1;
             for (int i = 0; i < 5; i++)
             {
@@ -55,9 +52,8 @@ public class MapManager : MonoBehaviour
                 nextMap.Add(ob1);
             }
         }
-        else if (laterMap.Count == 0 && isCanCreate)
+        else if (laterMap.Count == 0)
         {
-            isCanCreate = false;
             int index1;
             for (int i = 0; i < 5; i++)
             {
