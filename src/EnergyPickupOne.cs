@@ -25,7 +25,7 @@ public class EnergyPickupOne : MonoBehaviour {
                 GameManager.instance.lXList.Add(go);
             }
             UiManager.instance.bgPanel.transform.GetComponent<BgPanel>().PlayXX();
-            GameObject eff = GameObject.Instantiate(PoolManager.instance.xsuili1,   new Vector3(transform.position.x - 1,transform.position.y-0.5f,transform.position.z),Quaternion.identity);
+            GameObject.Instantiate(PoolManager.instance.xsuili1,   new Vector3(transform.position.x - 1,transform.position.y-0.5f,transform.position.z),Quaternion.identity);
             gameObject.SetActive(false);
         }
     }
