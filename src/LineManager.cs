@@ -92,10 +92,10 @@ public class LineManager : MonoBehaviour
     {
         //长度
         float length = Vector3.Distance(startPos, endPos);
-        line.transform.GetChild(0).transform.GetComponent<BoxCollider2D>().size = new Vector3(length, 0.15f, 1);
+        line.transform.GetChild(0).GetComponent<BoxCollider2D>().size = new Vector3(length, 0.15f, 1);
         //位置
         Vector3 pos = (startPos + endPos) / 2;
-        line.transform.GetChild(0).transform.GetComponent<BoxCollider2D>().transform.position = pos;
+        line.transform.GetChild(0).GetComponent<BoxCollider2D>().transform.position = pos;
         //角度
 
         float value = Mathf.Abs(startPos.y - endPos.y) / Mathf.Abs(startPos.x - endPos.x);
@@ -103,9 +103,9 @@ public class LineManager : MonoBehaviour
         {
             value *= -1;
         }
-        value = 57.29578f * Mathf.Atan(value);
+        value = Mathf.Rad2Deg * Mathf.Atan(value);
         Quaternion ro = Quaternion.Euler(new Vector3(0, 0, value));
-        line.transform.GetChild(0).transform.GetComponent<BoxCollider2D>().transform.rotation = ro;
+        line.transform.GetChild(0).GetComponent<BoxCollider2D>().transform.rotation = ro;
     }
     public void InitLine()
     {
@@ -113,6 +113,6 @@ public class LineManager : MonoBehaviour
         line.SetPosition(1, new Vector3(0, 0, 1f));
         startPos = Vector3.zero;
         endPos = Vector3.zero;
-        line.transform.GetChild(0).transform.GetComponent<BoxCollider2D>().size = new Vector3(0, 0, 0);
+        line.transform.GetChild(0).GetComponent<BoxCollider2D>().size = Vector3.zero;
     }
 }

@@ -210,6 +210,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
         public static float Abs(float f) => Math.Abs(f);
         public static float Atan(float f) => (float)Math.Atan(f);
     }
