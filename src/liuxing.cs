@@ -18,7 +18,7 @@ public class liuxing : MonoBehaviour {
             GameManager.instance.EndGame();
         }else if(col.gameObject.name == "lineCol" && isLife){
             isLife = false;
-            Destroy(gameObject.transform.GetChild(0).gameObject);
+            Destroy(transform.GetChild(0).gameObject);
             transform.GetComponent<Rigidbody2D>().gravityScale = 1;
         }
     }
